@@ -37,20 +37,9 @@ namespace UnityEngine {
             foreach (GameObject g in scene) {
                 if (g.activeSelf) foreach (Component c in g.components) if (c is MonoBehaviour b) behaviours.Add(b);
             }
-            foreach (string method in new[] { "Awake", "Start", "Update", null, "OnGUI" }) {
-                if (method == null) {
-                    foreach (Routine r in routines.ToArray()) {
-                        if (loaded != loads) break;
-                        if (r.owner.destroyed) routines.Remove(r);
-                        else if (r.frame < frameCount && time >= r.wakeTime) {
-                            routines.Remove(r);
-                            Resume(r);
-                        }
-                    }
-                    continue;
-                }
+            void Each(string method) {
                 foreach (MonoBehaviour b in behaviours) {
-                    if (loaded != loads) break;
+                    if (loaded != loads) return;
                     if (b.destroyed || !b.enabled || !b.gameObject.activeSelf) continue;
                     if (method == "Awake" && b.awake || method == "Start" && b.started) continue;
                     b.awake |= method == "Awake";
@@ -58,6 +47,18 @@ namespace UnityEngine {
                     Call(b, method);
                 }
             }
+            Each("Awake");
+            Each("Start");
+            Each("Update");
+            foreach (Routine r in routines.ToArray()) {
+                if (loaded != loads) break;
+                if (r.owner.destroyed) routines.Remove(r);
+                else if (r.frame < frameCount && time >= r.wakeTime) {
+                    routines.Remove(r);
+                    Resume(r);
+                }
+            }
+            Each("OnGUI");
             Engine.click = null;
         }
 
