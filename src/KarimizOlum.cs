@@ -46,8 +46,9 @@ public class KarimizOlum : MonoBehaviour
         BogusmaItem.SetActive(true);
         BogusmaAnim.enabled = true;
 
-        // Taps only start counting one second after the scene begins, when Delay2 sets Trigger.
-        StartCoroutine(Delay2());
+        // Taps only start counting one second after the scene begins, when EnableTapsAfterGrace sets
+        // Trigger.
+        StartCoroutine(EnableTapsAfterGrace());
     }
 
     void OnGUI()
@@ -67,7 +68,7 @@ public class KarimizOlum : MonoBehaviour
         if (Die == true)
         {
 
-            StartCoroutine(Delay());
+            StartCoroutine(LoadAfterDeath());
         }
     }
 
@@ -102,7 +103,7 @@ public class KarimizOlum : MonoBehaviour
 
 
 
-                StartCoroutine(Delay3());
+                StartCoroutine(LoadAfterRescue());
 
 
             }
@@ -135,11 +136,11 @@ public class KarimizOlum : MonoBehaviour
         }
     }
 
-    IEnumerator Delay()
+    IEnumerator LoadAfterDeath()
     {
 
-        // OnGUI starts a new Delay on every GUI event while Die is true, so several loads of the
-        // same scene can queue.
+        // OnGUI starts a new LoadAfterDeath on every GUI event while Die is true, so several loads of
+        // the same scene can queue.
         yield return new WaitForSeconds(14f);
 
         if (Die == true)
@@ -150,7 +151,7 @@ public class KarimizOlum : MonoBehaviour
     /// <summary>
     /// One-second grace period before tapping is accepted.
     /// </summary>
-    IEnumerator Delay2()
+    IEnumerator EnableTapsAfterGrace()
     {
 
         yield return new WaitForSeconds(1f);
@@ -158,7 +159,7 @@ public class KarimizOlum : MonoBehaviour
         this.Trigger = true;
     }
 
-    IEnumerator Delay3()
+    IEnumerator LoadAfterRescue()
     {
 
         yield return new WaitForSeconds(9.3f);

@@ -64,9 +64,9 @@ public class KizimizOlum : MonoBehaviour
         if (Die == true)
         {
 
-            // Runs on every GUI event while Die is true, so many Delay coroutines are started;
+            // Runs on every GUI event while Die is true, so many LoadAfterDeath coroutines are started;
             // each loads the same scene after 11 seconds.
-            StartCoroutine(Delay());
+            StartCoroutine(LoadAfterDeath());
         }
     }
 
@@ -95,7 +95,7 @@ public class KizimizOlum : MonoBehaviour
                 this.Trigger = false;
 
                 // The rescue path waits 14 seconds before loading the next scene.
-                StartCoroutine(Delay2());
+                StartCoroutine(LoadAfterRescue());
 
 
             }
@@ -129,7 +129,7 @@ public class KizimizOlum : MonoBehaviour
         }
     }
 
-    IEnumerator Delay()
+    IEnumerator LoadAfterDeath()
     {
 
         yield return new WaitForSeconds(11f);
@@ -139,7 +139,7 @@ public class KizimizOlum : MonoBehaviour
             Application.LoadLevel("11-CennetTasviri");
         }
     }
-    IEnumerator Delay2()
+    IEnumerator LoadAfterRescue()
     {
 
         yield return new WaitForSeconds(14f);
