@@ -8,7 +8,7 @@ using Random = UnityEngine.Random;
     [RequireComponent(typeof (AudioSource))]
     public class FootStepSound : MonoBehaviour
     {
-		int timer;
+		int stepCount;
 
 		
         public AudioClip[] m_FootstepSounds;    // an array of footstep sounds that will be randomly selected from.
@@ -24,8 +24,8 @@ using Random = UnityEngine.Random;
 
         public void FootStepSound_()
         {
-            timer++;
-        if (timer/30 == 1)
+            stepCount++;
+        if (stepCount/30 == 1)
 	 
         {
             // Index 0 is skipped, so the last sound played cannot repeat right away; this needs at
@@ -36,8 +36,8 @@ using Random = UnityEngine.Random;
             // move picked sound to index 0 so it's not picked next time
             m_FootstepSounds[n] = m_FootstepSounds[0];
             m_FootstepSounds[0] = m_AudioSource.clip;
-				// Resetting keeps timer/30 equal to 1 only at the 30th call.
-				timer=0;
+				// Resetting keeps stepCount/30 equal to 1 only at the 30th call.
+				stepCount=0;
         }
 
         }
