@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Computer cutscene: switches to a second camera, hides the move and look controls by scaling them

@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Tap-fast struggle: the player must reach exactly 10 taps within timeLeft seconds to trigger the
