@@ -55,8 +55,8 @@ public class KarimizOlum : MonoBehaviour
 
         if (this.Trigger == true)
         {
-            // The rectangle is wider and taller than the screen and starts left of it, so a tap
-            // anywhere on screen counts.
+            // The rectangle is wider than the screen and runs from a fifth of its height down past its
+            // bottom, so a tap anywhere below the top fifth counts.
             if (GUI.Button(new Rect(Screen.width / 2 - Screen.width / 1.6f, Screen.height - Screen.height / 1.25f, Screen.width / 0.8f, Screen.height / 0.8f), string.Empty, ButtonGuiStyle))
             {
                 Counter = Counter + 1;
@@ -123,7 +123,7 @@ public class KarimizOlum : MonoBehaviour
     }
 
     /// <summary>
-    /// Trigger is already false when this coroutine starts, so its body is skipped.
+    /// Runs up to its wait while Trigger is still true, so the rescue clip hides after its length.
     /// </summary>
     IEnumerator KurtulmaAnimDelay()
     {

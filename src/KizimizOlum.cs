@@ -117,7 +117,7 @@ public class KizimizOlum : MonoBehaviour
     }
 
     /// <summary>
-    /// Trigger is cleared before this starts, so the clip object is not hidden here.
+    /// Runs up to its wait while Trigger is still true, so the rescue clip hides after its length.
     /// </summary>
     IEnumerator KurtulmaAnimDelay()
     {
